@@ -1,8 +1,4 @@
 using System;
-using SolveVia.Branevio.Velreza.Diagnostics;
-using SolveVia.Branevio.Velreza.IO.ADC;
-using SolveVia.Branevio.Velreza.IO.DAC;
-using SolveVia.Branevio.Velreza.IO.DIO;
 using System.Runtime.InteropServices;
 
 namespace SolveVia.Branevio.Velreza

@@ -1,0 +1,339 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Threading;
+
+namespace SolveVia.Branevio.Velreza
+{
+    internal static partial class Native
+    {
+        /// <summary>
+        /// The twin of NativeWinX64 for the portable layout: the same imports, bound to the driver
+        /// in runtimes/win-x64/native, the folder from which the static constructor loads libusb.
+        /// </summary>
+        private static class NativeWinX64Portable
+        {
+            private const string LibraryName = "runtimes/win-x64/native/SolveVia.Branevio.Velreza.Native.dll";
+
+            [DllImport(LibraryName, EntryPoint = "velreza_get_error_type")]
+            public static extern unsafe byte* velreza_get_error_type();
+
+            [DllImport(LibraryName, EntryPoint = "velreza_get_error_message")]
+            public static extern unsafe byte* velreza_get_error_message();
+
+            [DllImport(LibraryName, EntryPoint = "velreza_error")]
+            public static extern bool velreza_error();
+
+            [DllImport(LibraryName, EntryPoint = "velreza_at_address")]
+            public static extern IntPtr velreza_at_address(byte address);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_get_address")]
+            public static extern byte velreza_get_address(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_open")]
+            public static extern void velreza_open(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_close")]
+            public static extern void velreza_close(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_sync")]
+            public static extern void velreza_sync(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_get_is_open")]
+            public static extern bool velreza_get_is_open(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_get_i2c_iteration_time")]
+            public static extern ushort velreza_get_i2c_iteration_time(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_get_number_of_usb_frames_to_sync")]
+            public static extern sbyte velreza_get_number_of_usb_frames_to_sync(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_set_number_of_usb_frames_to_sync")]
+            public static extern void velreza_set_number_of_usb_frames_to_sync(IntPtr handle, sbyte value);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_get_i2c1_frequency")]
+            public static extern ushort velreza_get_i2c1_frequency(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_set_i2c1_frequency")]
+            public static extern void velreza_set_i2c1_frequency(IntPtr handle, ushort value);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_get_i2c2_frequency")]
+            public static extern ushort velreza_get_i2c2_frequency(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_set_i2c2_frequency")]
+            public static extern void velreza_set_i2c2_frequency(IntPtr handle, ushort value);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_get_i2c3_frequency")]
+            public static extern ushort velreza_get_i2c3_frequency(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_set_i2c3_frequency")]
+            public static extern void velreza_set_i2c3_frequency(IntPtr handle, ushort value);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_get_firmware_version")]
+            public static extern version velreza_get_firmware_version(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_get_hardware_version")]
+            public static extern version velreza_get_hardware_version(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_get_usb_out_transaction_size")]
+            public static extern ushort velreza_get_usb_out_transaction_size(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_get_usb_in_transaction_size")]
+            public static extern ushort velreza_get_usb_in_transaction_size(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_get_i2c_output_settling_time")]
+            public static extern byte velreza_get_i2c_output_settling_time(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_set_i2c_output_settling_time")]
+            public static extern void velreza_set_i2c_output_settling_time(IntPtr handle, byte value);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_get_usb_interval")]
+            public static extern ushort velreza_get_usb_interval(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_get_usb_out_transaction_time")]
+            public static extern ushort velreza_get_usb_out_transaction_time(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_get_usb_in_transaction_time")]
+            public static extern ushort velreza_get_usb_in_transaction_time(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_get_number_of_i2c_iterations")]
+            public static extern ulong velreza_get_number_of_i2c_iterations(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_get_number_of_digital_output_modules")]
+            public static extern int velreza_get_number_of_digital_output_modules(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_get_number_of_analog_output_modules")]
+            public static extern int velreza_get_number_of_analog_output_modules(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_get_number_of_digital_input_modules")]
+            public static extern int velreza_get_number_of_digital_input_modules(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_get_number_of_analog_input_modules")]
+            public static extern int velreza_get_number_of_analog_input_modules(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_get_digital_output_module")]
+            public static extern IntPtr velreza_get_digital_output_module(IntPtr velreza_handle, byte digital_output_module_address);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_get_analog_output_module")]
+            public static extern IntPtr velreza_get_analog_output_module(IntPtr velreza_handle, byte analog_output_module_address);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_get_digital_input_module")]
+            public static extern IntPtr velreza_get_digital_input_module(IntPtr velreza_handle, byte digital_input_module_address);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_get_analog_input_module")]
+            public static extern IntPtr velreza_get_analog_input_module(IntPtr velreza_handle, byte analog_input_module_address);
+
+            [DllImport(LibraryName, EntryPoint = "velreza_get_background_sync")]
+            public static extern IntPtr velreza_get_background_sync(IntPtr velreza_handle);
+
+            [DllImport(LibraryName, EntryPoint = "background_sync_start")]
+            public static extern void background_sync_start(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "background_sync_stop")]
+            public static extern void background_sync_stop(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "background_sync_is_running")]
+            public static extern bool background_sync_is_running(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "background_sync_get_priority")]
+            public static extern ThreadPriority background_sync_get_priority(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "background_sync_set_priority")]
+            public static extern void background_sync_set_priority(IntPtr handle, ThreadPriority value);
+
+            [DllImport(LibraryName, EntryPoint = "background_sync_subscribe_exception_thrown")]
+            public static extern void background_sync_subscribe_exception_thrown(IntPtr handle, IntPtr handler);
+
+            [DllImport(LibraryName, EntryPoint = "background_sync_unsubscribe_exception_thrown")]
+            public static extern void background_sync_unsubscribe_exception_thrown(IntPtr handle, IntPtr handler);
+
+            [DllImport(LibraryName, EntryPoint = "background_sync_subscribe_synced")]
+            public static extern void background_sync_subscribe_synced(IntPtr handle, IntPtr handler);
+
+            [DllImport(LibraryName, EntryPoint = "background_sync_unsubscribe_synced")]
+            public static extern void background_sync_unsubscribe_synced(IntPtr handle, IntPtr handler);
+
+            [DllImport(LibraryName, EntryPoint = "digital_output_get_address")]
+            public static extern byte digital_output_get_address(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "digital_output_get_i2c_result")]
+            public static extern I2cResult digital_output_get_i2c_result(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "digital_output_acknowledge_i2c_failure")]
+            public static extern void digital_output_acknowledge_i2c_failure(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "digital_output_subscribe_i2c_failed")]
+            public static extern void digital_output_subscribe_i2c_failed(IntPtr handle, IntPtr handler);
+
+            [DllImport(LibraryName, EntryPoint = "digital_output_unsubscribe_i2c_failed")]
+            public static extern void digital_output_unsubscribe_i2c_failed(IntPtr handle, IntPtr handler);
+
+            [DllImport(LibraryName, EntryPoint = "digital_output_get_state")]
+            public static extern ushort digital_output_get_state(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "digital_output_set_state")]
+            public static extern void digital_output_set_state(IntPtr handle, ushort value);
+
+            [DllImport(LibraryName, EntryPoint = "digital_output_get_number_of_channels")]
+            public static extern int digital_output_get_number_of_channels(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "digital_output_get_channel")]
+            public static extern IntPtr digital_output_get_channel(IntPtr handle, byte channel_address);
+
+            [DllImport(LibraryName, EntryPoint = "digital_output_channel_get_address")]
+            public static extern byte digital_output_channel_get_address(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "digital_output_channel_get_state")]
+            public static extern bool digital_output_channel_get_state(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "digital_output_channel_set_state")]
+            public static extern void digital_output_channel_set_state(IntPtr handle, bool value);
+
+            [DllImport(LibraryName, EntryPoint = "analog_output_get_address")]
+            public static extern byte analog_output_get_address(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "analog_output_get_i2c_result")]
+            public static extern I2cResult analog_output_get_i2c_result(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "analog_output_acknowledge_i2c_failure")]
+            public static extern void analog_output_acknowledge_i2c_failure(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "analog_output_subscribe_i2c_failed")]
+            public static extern void analog_output_subscribe_i2c_failed(IntPtr handle, IntPtr handler);
+
+            [DllImport(LibraryName, EntryPoint = "analog_output_unsubscribe_i2c_failed")]
+            public static extern void analog_output_unsubscribe_i2c_failed(IntPtr handle, IntPtr handler);
+
+            [DllImport(LibraryName, EntryPoint = "analog_output_get_number_of_channels")]
+            public static extern int analog_output_get_number_of_channels(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "analog_output_get_channel")]
+            public static extern IntPtr analog_output_get_channel(IntPtr handle, byte channel_address);
+
+            [DllImport(LibraryName, EntryPoint = "analog_output_channel_get_address")]
+            public static extern byte analog_output_channel_get_address(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "analog_output_channel_get_maximum_raw_value")]
+            public static extern ushort analog_output_channel_get_maximum_raw_value();
+
+            [DllImport(LibraryName, EntryPoint = "analog_output_channel_get_raw_value")]
+            public static extern ushort analog_output_channel_get_raw_value(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "analog_output_channel_set_raw_value")]
+            public static extern void analog_output_channel_set_raw_value(IntPtr handle, ushort value);
+
+            [DllImport(LibraryName, EntryPoint = "analog_output_channel_get_minimum_voltage")]
+            public static extern float analog_output_channel_get_minimum_voltage();
+
+            [DllImport(LibraryName, EntryPoint = "analog_output_channel_get_maximum_voltage")]
+            public static extern float analog_output_channel_get_maximum_voltage();
+
+            [DllImport(LibraryName, EntryPoint = "analog_output_channel_get_voltage")]
+            public static extern float analog_output_channel_get_voltage(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "analog_output_channel_set_voltage")]
+            public static extern void analog_output_channel_set_voltage(IntPtr handle, float value);
+
+            [DllImport(LibraryName, EntryPoint = "digital_input_get_address")]
+            public static extern byte digital_input_get_address(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "digital_input_get_i2c_result")]
+            public static extern I2cResult digital_input_get_i2c_result(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "digital_input_acknowledge_i2c_failure")]
+            public static extern void digital_input_acknowledge_i2c_failure(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "digital_input_subscribe_i2c_failed")]
+            public static extern void digital_input_subscribe_i2c_failed(IntPtr handle, IntPtr handler);
+
+            [DllImport(LibraryName, EntryPoint = "digital_input_unsubscribe_i2c_failed")]
+            public static extern void digital_input_unsubscribe_i2c_failed(IntPtr handle, IntPtr handler);
+
+            [DllImport(LibraryName, EntryPoint = "digital_input_get_state")]
+            public static extern ushort digital_input_get_state(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "digital_input_subscribe_state_changed")]
+            public static extern void digital_input_subscribe_state_changed(IntPtr handle, IntPtr handler);
+
+            [DllImport(LibraryName, EntryPoint = "digital_input_unsubscribe_state_changed")]
+            public static extern void digital_input_unsubscribe_state_changed(IntPtr handle, IntPtr handler);
+
+            [DllImport(LibraryName, EntryPoint = "digital_input_get_number_of_channels")]
+            public static extern int digital_input_get_number_of_channels(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "digital_input_get_channel")]
+            public static extern IntPtr digital_input_get_channel(IntPtr handle, byte channel_address);
+
+            [DllImport(LibraryName, EntryPoint = "digital_input_channel_get_address")]
+            public static extern byte digital_input_channel_get_address(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "digital_input_channel_get_state")]
+            public static extern bool digital_input_channel_get_state(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "digital_input_channel_subscribe_state_changed")]
+            public static extern void digital_input_channel_subscribe_state_changed(IntPtr handle, IntPtr handler);
+
+            [DllImport(LibraryName, EntryPoint = "digital_input_channel_unsubscribe_state_changed")]
+            public static extern void digital_input_channel_unsubscribe_state_changed(IntPtr handle, IntPtr handler);
+
+            [DllImport(LibraryName, EntryPoint = "analog_input_get_address")]
+            public static extern byte analog_input_get_address(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "analog_input_get_i2c_result")]
+            public static extern I2cResult analog_input_get_i2c_result(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "analog_input_acknowledge_i2c_failure")]
+            public static extern void analog_input_acknowledge_i2c_failure(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "analog_input_subscribe_i2c_failed")]
+            public static extern void analog_input_subscribe_i2c_failed(IntPtr handle, IntPtr handler);
+
+            [DllImport(LibraryName, EntryPoint = "analog_input_unsubscribe_i2c_failed")]
+            public static extern void analog_input_unsubscribe_i2c_failed(IntPtr handle, IntPtr handler);
+
+            [DllImport(LibraryName, EntryPoint = "analog_input_get_number_of_channels")]
+            public static extern int analog_input_get_number_of_channels(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "analog_input_get_channel")]
+            public static extern IntPtr analog_input_get_channel(IntPtr handle, byte channel_address);
+
+            [DllImport(LibraryName, EntryPoint = "analog_input_channel_get_address")]
+            public static extern byte analog_input_channel_get_address(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "analog_input_channel_get_raw_value")]
+            public static extern ushort analog_input_channel_get_raw_value(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "analog_input_channel_get_voltage")]
+            public static extern float analog_input_channel_get_voltage(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "analog_input_channel_get_current")]
+            public static extern float analog_input_channel_get_current(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "analog_input_channel_is_enabled")]
+            public static extern bool analog_input_channel_is_enabled(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "analog_input_channel_get_data_rate")]
+            public static extern AnalogInputModule.DataRate analog_input_channel_get_data_rate(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "analog_input_channel_set_data_rate")]
+            public static extern void analog_input_channel_set_data_rate(IntPtr handle, AnalogInputModule.DataRate value);
+
+            [DllImport(LibraryName, EntryPoint = "analog_input_channel_get_number_of_conversions")]
+            public static extern byte analog_input_channel_get_number_of_conversions(IntPtr handle);
+
+            [DllImport(LibraryName, EntryPoint = "analog_input_channel_set_number_of_conversions")]
+            public static extern void analog_input_channel_set_number_of_conversions(IntPtr handle, byte value);
+
+            [DllImport(LibraryName, EntryPoint = "analog_input_channel_subscribe_raw_value_changed")]
+            public static extern void analog_input_channel_subscribe_raw_value_changed(IntPtr handle, IntPtr handler);
+
+            [DllImport(LibraryName, EntryPoint = "analog_input_channel_unsubscribe_raw_value_changed")]
+            public static extern void analog_input_channel_unsubscribe_raw_value_changed(IntPtr handle, IntPtr handler);
+
+            [DllImport(LibraryName, EntryPoint = "analog_input_channel_subscribe_conversion_completed")]
+            public static extern void analog_input_channel_subscribe_conversion_completed(IntPtr handle, IntPtr handler);
+
+            [DllImport(LibraryName, EntryPoint = "analog_input_channel_unsubscribe_conversion_completed")]
+            public static extern void analog_input_channel_unsubscribe_conversion_completed(IntPtr handle, IntPtr handler);
+        }
+    }
+}
