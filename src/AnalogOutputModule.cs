@@ -181,8 +181,8 @@ namespace SolveVia.Branevio.Velreza
         /// </summary>
         event TypedEventHandler<IIOModule> IIOModule.I2cFailed
         {
-            add => I2cFailed += value;
-            remove => I2cFailed -= value;
+            add => I2cFailed += value.Invoke;
+            remove => I2cFailed -= value.Invoke;
         }
         
         public event TypedEventHandler<AnalogOutputModule> I2cFailed;
