@@ -88,8 +88,8 @@ namespace SolveVia.Branevio.Velreza.Tests
             Assert.InRange(channel.RawValue, 32760, 32776);
             Assert.Equal(5, channel.Voltage, 2);
             Assert.Equal(0.02, channel.Current, 4);
-            Assert.True(completed >= 1);
-            Assert.True(changed >= 1);
+            Assert.Equal(1, completed);
+            Assert.Equal(1, changed);
 
             channel.NumberOfConversions = 1;
         }
