@@ -18,10 +18,9 @@ namespace SolveVia.Branevio.Velreza
         /// </summary>
         static Native()
         {
-            // The relative path resolves against the current working directory, not the
-            // application's base directory. Starting the process from another folder can therefore
-            // flip every call between the Portable and installed native classes.
-            IsPortable = System.IO.Directory.Exists("runtimes");
+            // The folder is looked for in the application's base directory, so the working
+            // directory the process is started from does not change the layout.
+            IsPortable = System.IO.Directory.Exists(System.IO.Path.Combine(AppContext.BaseDirectory, "runtimes"));
 
             // LoadLibrary comes from kernel32 and is bound only on its first call. Guarding it
             // with IsWindows keeps Linux from ever trying to resolve kernel32.dll.
@@ -32,7 +31,7 @@ namespace SolveVia.Branevio.Velreza
                 // already in memory instead of searching the system paths. Its return value is not
                 // checked, so a missing file does not stop startup. The path is the win-x64 one
                 // whatever the process architecture is.
-                LoadLibrary("runtimes/win-x64/native/libusb-1.0.dll");
+                LoadLibrary(System.IO.Path.Combine(AppContext.BaseDirectory, "runtimes/win-x64/native/libusb-1.0.dll"));
             }
         }
 
@@ -82,7 +81,7 @@ namespace SolveVia.Branevio.Velreza
                 if (IsArm64)
                 {
                     // The Portable variant is used when a runtimes folder is present in the
-                    // working directory at startup.
+                    // application's base directory at startup.
                     if (IsPortable)
                     {
                         return NativeLinuxArm64Portable.velreza_get_error_type();
