@@ -45,7 +45,7 @@ namespace SolveVia.Branevio.Velreza
 
         /// <summary>
         /// This reports the operating system's bitness, not the process's. None of the dispatchers
-        /// shown here read it; they select only by IsArm64 and IsX64.
+        /// read it; they select only by IsArm64 and IsX64.
         /// </summary>
         private static bool Is64Bit => Environment.Is64BitOperatingSystem;
 
@@ -58,7 +58,7 @@ namespace SolveVia.Branevio.Velreza
         private static bool IsX64 => RuntimeInformation.ProcessArchitecture == Architecture.X64;
 
         /// <summary>
-        /// The static constructor sets this once and nothing shown here changes it afterwards.
+        /// The static constructor sets this once and nothing changes it afterwards.
         /// </summary>
         private static bool IsPortable { get; set; }
 

@@ -5,8 +5,6 @@ namespace SolveVia.Branevio.Velreza
     using System.Runtime.InteropServices;
     using System.Threading;
 
-    using BranevioException = System.Exception;
-
     internal static partial class Native
     {
         // Ref: https://docs.microsoft.com/en-us/dotnet/framework/interop/native-library-loading#kinds-of-dynamic-linking

@@ -15,11 +15,11 @@ namespace SolveVia.Branevio.Velreza
         static Velreza()
         {
             // The capacity of 8 is the only bound on addresses; the loop below counts up to it.
-            var temp = ImmutableArray.CreateBuilder<Velreza>(8);
-            for (Byte ii = 0; ii < temp.Capacity; ii++)
-                temp.Add(new Velreza(ii));
+            var instances = ImmutableArray.CreateBuilder<Velreza>(8);
+            for (Byte ii = 0; ii < instances.Capacity; ii++)
+                instances.Add(new Velreza(ii));
             
-            Instances = temp.ToImmutableArray();
+            Instances = instances.ToImmutableArray();
         }
 
         public static IReadOnlyList<Velreza> Instances { get; }
@@ -42,41 +42,41 @@ namespace SolveVia.Branevio.Velreza
             
             // Each builder's capacity is the module count reported by the board, and the loop
             // below runs up to that capacity, so module indices run from 0 to count - 1.
-            var temp = ImmutableArray.CreateBuilder<DigitalOutputModule>(
+            var digitalOutputModules = ImmutableArray.CreateBuilder<DigitalOutputModule>(
                 Native.velreza_get_number_of_digital_output_modules(Handle)
             );
             
-            for (Byte ii = 0; ii < temp.Capacity; ii++)
-                temp.Add(new DigitalOutputModule(this, ii));
+            for (Byte ii = 0; ii < digitalOutputModules.Capacity; ii++)
+                digitalOutputModules.Add(new DigitalOutputModule(this, ii));
 
-            DigitalOutputModules = temp.ToImmutableArray();
+            DigitalOutputModules = digitalOutputModules.ToImmutableArray();
 
-            var temp1 = ImmutableArray.CreateBuilder<DigitalInputModule>(
+            var digitalInputModules = ImmutableArray.CreateBuilder<DigitalInputModule>(
                 Native.velreza_get_number_of_digital_input_modules(Handle)
             );
             
-            for (Byte ii = 0; ii < temp1.Capacity; ii++)
-                temp1.Add(new DigitalInputModule(this, ii));
+            for (Byte ii = 0; ii < digitalInputModules.Capacity; ii++)
+                digitalInputModules.Add(new DigitalInputModule(this, ii));
 
-            DigitalInputModules = temp1.ToImmutableArray();
+            DigitalInputModules = digitalInputModules.ToImmutableArray();
 
-            var temp2 = ImmutableArray.CreateBuilder<AnalogOutputModule>(
+            var analogOutputModules = ImmutableArray.CreateBuilder<AnalogOutputModule>(
                 Native.velreza_get_number_of_analog_output_modules(Handle)
             );
             
-            for (Byte ii = 0; ii < temp2.Capacity; ii++)
-                temp2.Add(new AnalogOutputModule(this, ii));
+            for (Byte ii = 0; ii < analogOutputModules.Capacity; ii++)
+                analogOutputModules.Add(new AnalogOutputModule(this, ii));
 
-            AnalogOutputModules = temp2.ToImmutableArray();
+            AnalogOutputModules = analogOutputModules.ToImmutableArray();
             
-            var temp3 = ImmutableArray.CreateBuilder<AnalogInputModule>(
+            var analogInputModules = ImmutableArray.CreateBuilder<AnalogInputModule>(
                 Native.velreza_get_number_of_analog_input_modules(Handle)
             );
 
-            for (Byte ii = 0; ii < temp3.Capacity; ii++)
-                temp3.Add(new AnalogInputModule(this, ii));
+            for (Byte ii = 0; ii < analogInputModules.Capacity; ii++)
+                analogInputModules.Add(new AnalogInputModule(this, ii));
 
-            AnalogInputModules = temp3.ToImmutableArray();
+            AnalogInputModules = analogInputModules.ToImmutableArray();
 
             // Created last, after every module list has been filled, so all module wrappers exist
             // before background syncing can be set up.
